@@ -59,9 +59,8 @@ namespace torneTec.PlatformObjects
             {
                 if (null != PropertyChanged)
                 {
-                    this.PropertyChanged.Invoke(this, new PropertyChangedEventArgs("FlashEPROMSizeInternal"));
                     this.PropertyChanged.Invoke(this, new PropertyChangedEventArgs("GlobalRAMSizeInternal"));
-                    this.PropertyChanged.Invoke(this, new PropertyChangedEventArgs("L2CachSize"));
+                    this.PropertyChanged.Invoke(this, new PropertyChangedEventArgs("LocalRAMSizeInternal"));
                 }
             }
             catch (System.Exception ex)
@@ -242,17 +241,16 @@ namespace torneTec.PlatformObjects
                 StringComparer sstringComparer = StringComparer.OrdinalIgnoreCase;
                 if (sstringComparer.Compare(splitrep[1], "GByte") == 0)
                 {
-                    // Arithmetic is unchecked Int32, so 2 GByte or more wraps to a wrong value
-                    // instead of throwing.
-                    number = number * 1024 * 1024 * 1024;
+                    // Arithmetic is checked, so 2 GByte or more throws instead of wrapping.
+                    number = checked(number * 1024 * 1024 * 1024);
                 }
                 else if (sstringComparer.Compare(splitrep[1], "MByte") == 0)
                 {
-                    number = number * 1024 * 1024;
+                    number = checked(number * 1024 * 1024);
                 }
                 else if (sstringComparer.Compare(splitrep[1], "KByte") == 0)
                 {
-                    number = number * 1024;
+                    number = checked(number * 1024);
                 }
                 else
                 {
