@@ -13,6 +13,11 @@ public class SettingsTests
 {
     private const string LockSlot = "torneTec.PlatformManagement.Automation.ConfigurationAllowed";
 
+    /// <summary>
+    /// What ScriptView reads after all the writes below.
+    /// </summary>
+    private const string AllWritten = "784 Board2 4711 InterfaceConnectionType_Net rack1 AssignmentMode_SerialNumber OnlineCalibrationBehavior_Download";
+
     private static readonly Dictionary<string, Action<DS1103Platform>> s_writes = new Dictionary<string, Action<DS1103Platform>>
     {
         ["PortAddress"] = platform => ((IPmDS1103Assignment)platform.Assignment).PortAddress = 0x310,
@@ -44,7 +49,7 @@ public class SettingsTests
         foreach (var write in s_writes.Values) write(platform);
         DS1103Assignment grid = platform.Assignment;
 
-        Assert.Equal("784 Board2 4711 InterfaceConnectionType_Net rack1 AssignmentMode_SerialNumber OnlineCalibrationBehavior_Download", ScriptView(platform));
+        Assert.Equal(AllWritten, ScriptView(platform));
         Assert.Equal(("0x310", "Board2", "4711", "rack1", InterfaceConnectionType.InterfaceConnectionType_Net),
             (grid.PortAddressInternal, grid.BoardNameInternal, grid.SerialNumberInternal, grid.NetClientInternal, grid.ConnectionTypeInternal));
         grid.SerialNumberInternal = "42";
@@ -98,7 +103,7 @@ public class SettingsTests
         {
             AppDomain.CurrentDomain.SetData(LockSlot, null);
         }
-        Assert.Equal("784 Board2 4711 InterfaceConnectionType_Net rack1 AssignmentMode_SerialNumber OnlineCalibrationBehavior_Download", ScriptView(platform));
+        Assert.Equal(AllWritten, ScriptView(platform));
     }
 
     [Theory]
