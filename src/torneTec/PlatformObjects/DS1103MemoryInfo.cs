@@ -87,8 +87,7 @@ namespace torneTec.PlatformObjects
                 object objReturn = null;
                 try
                 {
-                    bool b = m_device.GetDevicePropertyValue(IDS_GLOBAL_RAM_SIZE, out objReturn);
-                    if (b)
+                    if (m_device.GetDevicePropertyValue(IDS_GLOBAL_RAM_SIZE, out objReturn))
                     {
                         // The device reports "-" or an empty string for an unknown size; both map
                         // to the placeholder.
@@ -131,8 +130,7 @@ namespace torneTec.PlatformObjects
                 object objReturn = null;
                 try
                 {
-                    bool b = m_device.GetDevicePropertyValue(IDS_LOCAL_RAM_SIZE, out objReturn);
-                    if (b)
+                    if (m_device.GetDevicePropertyValue(IDS_LOCAL_RAM_SIZE, out objReturn))
                     {
                         if ("-" == (string)objReturn
                             || "" == (string)objReturn)
@@ -184,7 +182,7 @@ namespace torneTec.PlatformObjects
                     throw new COMException(CommonResources.IDS_EXCEPT_PROP_INVALID_INTERNAL_VALUE);
                 }
 
-                return (int)outputBytenumber;
+                return outputBytenumber;
             }
         }
 
@@ -216,7 +214,7 @@ namespace torneTec.PlatformObjects
                     throw new COMException(CommonResources.IDS_EXCEPT_PROP_INVALID_INTERNAL_VALUE);
                 }
 
-                return (int)outputBytenumber;
+                return outputBytenumber;
 
             }
         }
@@ -228,9 +226,7 @@ namespace torneTec.PlatformObjects
         /// <returns>An integer.</returns>
         private Int32 GetByteInterpretation(string strRep)
         {
-            string strMemoryString = strRep;
-
-            string[] splitrep = strMemoryString.Split(' ');
+            string[] splitrep = strRep.Split(' ');
 
             int number = 0; // valid number from the split-arry [0]
 
@@ -238,17 +234,17 @@ namespace torneTec.PlatformObjects
             // which also throws.
             if (Int32.TryParse(splitrep[0], out number))
             {
-                StringComparer sstringComparer = StringComparer.OrdinalIgnoreCase;
-                if (sstringComparer.Compare(splitrep[1], "GByte") == 0)
+                StringComparer stringComparer = StringComparer.OrdinalIgnoreCase;
+                if (stringComparer.Compare(splitrep[1], "GByte") == 0)
                 {
                     // Arithmetic is checked, so 2 GByte or more throws instead of wrapping.
                     number = checked(number * 1024 * 1024 * 1024);
                 }
-                else if (sstringComparer.Compare(splitrep[1], "MByte") == 0)
+                else if (stringComparer.Compare(splitrep[1], "MByte") == 0)
                 {
                     number = checked(number * 1024 * 1024);
                 }
-                else if (sstringComparer.Compare(splitrep[1], "KByte") == 0)
+                else if (stringComparer.Compare(splitrep[1], "KByte") == 0)
                 {
                     number = checked(number * 1024);
                 }
@@ -284,11 +280,9 @@ namespace torneTec.PlatformObjects
         {
             get
             {
-                STAInvoker.STACallWrapper<int> proxy;
                 if (m_STAInvoker.InvokeRequired)
                 {
-                    proxy = new STAInvoker.STACallWrapper<int>(() => ((IPmDS1103MemoryInfo)this).LocalRAMSize);
-                    return m_STAInvoker.Call<int>(proxy);
+                    return m_STAInvoker.Call<int>(new STAInvoker.STACallWrapper<int>(() => ((IPmDS1103MemoryInfo)this).LocalRAMSize));
                 }
                 using (new AutomationFlag(true))
                     return LocalRAMSize;
@@ -302,11 +296,9 @@ namespace torneTec.PlatformObjects
         {
             get
             {
-                STAInvoker.STACallWrapper<int> proxy;
                 if (m_STAInvoker.InvokeRequired)
                 {
-                    proxy = new STAInvoker.STACallWrapper<int>(() => ((IPmDS1103MemoryInfo)this).GlobalRAMSize);
-                    return m_STAInvoker.Call<int>(proxy);
+                    return m_STAInvoker.Call<int>(new STAInvoker.STACallWrapper<int>(() => ((IPmDS1103MemoryInfo)this).GlobalRAMSize));
                 }
                 using (new AutomationFlag(true))
                     return GlobalRAMSize;
