@@ -47,11 +47,9 @@ namespace torneTec.PlatformObjects
         {
             get
             {
-                STAInvoker.STACallWrapper<string> proxy;
                 if (m_STAInvoker.InvokeRequired)
                 {
-                    proxy = new STAInvoker.STACallWrapper<string>(() => ((IPmDS1103RegisterInfo)this).NetClient);
-                    return m_STAInvoker.Call<string>(proxy);
+                    return m_STAInvoker.Call<string>(new STAInvoker.STACallWrapper<string>(() => ((IPmDS1103RegisterInfo)this).NetClient));
                 }
                 using (new AutomationFlag(true))
                     return this.NetClient;
@@ -62,8 +60,7 @@ namespace torneTec.PlatformObjects
                 {
                     // The setter wrapper passes the value to the lambda as v, so the value sent to
                     // the STA thread is the one the caller gave.
-                    STAInvoker.STACallWrapperVoid<string> proxy = new STAInvoker.STACallWrapperVoid<string>(v => ((IPmDS1103RegisterInfo)this).NetClient = v);
-                    m_STAInvoker.Call<string>(proxy, value);
+                    m_STAInvoker.Call<string>(new STAInvoker.STACallWrapperVoid<string>(v => ((IPmDS1103RegisterInfo)this).NetClient = v), value);
                 }
                 else
                 {
@@ -77,28 +74,25 @@ namespace torneTec.PlatformObjects
         {
             get
             {
-                STAInvoker.STACallWrapper<int> proxy;
                 if (m_STAInvoker.InvokeRequired)
                 {
-                    proxy = new STAInvoker.STACallWrapper<int>(() => ((IPmDS1103RegisterInfo)this).PortAddress);
-                    return m_STAInvoker.Call<int>(proxy);
+                    return m_STAInvoker.Call<int>(new STAInvoker.STACallWrapper<int>(() => ((IPmDS1103RegisterInfo)this).PortAddress));
                 }
-                // Casts to the base class to reach its implementation. Calling the interface
-                // member here would only enter this same getter again.
+                // this.PortAddress is the base class's property, not this interface member, so
+                // the getter does not enter itself again.
                 using (new AutomationFlag(true))
-                    return ((PlatformRegisterInfo)this).PortAddress;
+                    return this.PortAddress;
             }
             set
             {
                 if (m_STAInvoker.InvokeRequired)
                 {
-                    STAInvoker.STACallWrapperVoid<int> proxy = new STAInvoker.STACallWrapperVoid<int>(v => ((IPmDS1103RegisterInfo)this).PortAddress = v);
-                    m_STAInvoker.Call<int>(proxy, value);
+                    m_STAInvoker.Call<int>(new STAInvoker.STACallWrapperVoid<int>(v => ((IPmDS1103RegisterInfo)this).PortAddress = v), value);
                 }
                 else
                 {
                     using (new AutomationFlag(true))
-                        ((PlatformRegisterInfo)this).PortAddress = value;
+                        this.PortAddress = value;
                 }
             }
         }
@@ -107,27 +101,24 @@ namespace torneTec.PlatformObjects
         {
             get
             {
-                STAInvoker.STACallWrapper<InterfaceConnectionType> proxy;
                 if (m_STAInvoker.InvokeRequired)
                 {
-                    proxy = new STAInvoker.STACallWrapper<InterfaceConnectionType>(() => ((IPmDS1103RegisterInfo)this).ConnectionType);
-                    return m_STAInvoker.Call<InterfaceConnectionType>(proxy);
+                    return m_STAInvoker.Call<InterfaceConnectionType>(new STAInvoker.STACallWrapper<InterfaceConnectionType>(() => ((IPmDS1103RegisterInfo)this).ConnectionType));
                 }
                 // Goes to the base class's ConnectionType, as PortAddress does.
                 using (new AutomationFlag(true))
-                    return ((PlatformRegisterInfo)this).ConnectionType;
+                    return this.ConnectionType;
             }
             set
             {
                 if (m_STAInvoker.InvokeRequired)
                 {
-                    STAInvoker.STACallWrapperVoid<InterfaceConnectionType> proxy = new STAInvoker.STACallWrapperVoid<InterfaceConnectionType>(v => ((IPmDS1103RegisterInfo)this).ConnectionType = v);
-                    m_STAInvoker.Call<InterfaceConnectionType>(proxy, value);
+                    m_STAInvoker.Call<InterfaceConnectionType>(new STAInvoker.STACallWrapperVoid<InterfaceConnectionType>(v => ((IPmDS1103RegisterInfo)this).ConnectionType = v), value);
                 }
                 else
                 {
                     using (new AutomationFlag(true))
-                        ((PlatformRegisterInfo)this).ConnectionType = value;
+                        this.ConnectionType = value;
                 }
             }
         }
@@ -136,11 +127,9 @@ namespace torneTec.PlatformObjects
         {
             get
             {
-                STAInvoker.STACallWrapper<PlatformType> proxy;
                 if (m_STAInvoker.InvokeRequired)
                 {
-                    proxy = new STAInvoker.STACallWrapper<PlatformType>(() => ((IPmDS1103RegisterInfo)this).Type);
-                    return m_STAInvoker.Call<PlatformType>(proxy);
+                    return m_STAInvoker.Call<PlatformType>(new STAInvoker.STACallWrapper<PlatformType>(() => ((IPmDS1103RegisterInfo)this).Type));
                 }
                 // Goes to the override above, so COM clients always see the DS1103 type. There is
                 // no setter.
