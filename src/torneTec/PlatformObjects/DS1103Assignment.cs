@@ -79,9 +79,6 @@ namespace torneTec.PlatformObjects {
             set {
                 if (m_STAInvoker.InvokeRequired) {
                     m_STAInvoker.Call<string>(new STAInvoker.STACallWrapperVoid<string>(v => ((IPmDS1103Assignment)this).BoardName = v), value);
-                    // The return only ends the setter early; the else branch already keeps the
-                    // direct write from running after marshalling.
-                    return;
                 } else {
                     using (new AutomationFlag(true)) {
                         var allowed = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
