@@ -92,7 +92,7 @@ namespace torneTec.PlatformObjects {
 
         #endregion
 
-        #region IPmStartOnlineCalibrationBehavior implementation
+        #region IPmStartOnlineCalibrationBehaviorSettings implementation
 
         /// <summary>
         /// This path has no thread marshalling or automation flag, unlike the
